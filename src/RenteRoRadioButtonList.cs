@@ -172,8 +172,11 @@ namespace LorvoTro
             rb.Tag = value;
             rb.Text = value.ToString();
             rb.AutoSize = true;
-            // New buttons take the current Appearance.
+            // New buttons take the current TextAlign anchor, Appearance, CheckAlign and FlatStyle.
+            rb.Anchor = GetStyle(_textAlign);
             rb.Appearance = _appearance;
+            rb.CheckAlign = _checkAlign;
+            rb.FlatStyle = _flatStyle;
             // Cell (-1, -1) lets the panel place the button in the next free cell, in order.
             _table.Controls.Add(rb, -1, -1);
             SetStyle(true);

@@ -30,8 +30,9 @@ namespace LorvoTro
 
         public RenteRoTextBox()
         {
-            // Set here to match the DefaultValue of '-' on the property.
+            // Set here to match the DefaultValues of '-' and true on the properties.
             NegativePrefix = '-';
+            AutoSelect = true;
         }
         
         protected override void OnLostFocus(EventArgs e)
@@ -226,7 +227,7 @@ namespace LorvoTro
                     _negative = value;
                     if (MaxLength != Int32.MaxValue)
                     {
-                        MaxLength = value ? MaxLength + 1 : MaxLength - 1;
+                        base.MaxLength = value ? base.MaxLength + 1 : base.MaxLength - 1;
                     }
                     if (!value)
                     {
