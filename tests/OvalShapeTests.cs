@@ -29,5 +29,16 @@ namespace LorvoTro.Tests
                 Assert.True(text);
             }
         }
+
+        [Fact]
+        public void GradientFillRunsFromFillColorAtTheTopToFillGradientColorAtTheBottom()
+        {
+            using (Bitmap bitmap = Paint(new RenteRoOvalShape { Size = new Size(120, 60) }))
+            {
+                Assert.InRange(bitmap.GetPixel(60, 7).R, 200, 255);
+                Assert.InRange(bitmap.GetPixel(60, 52).R, 70, 120);
+                Assert.Equal(0, bitmap.GetPixel(2, 57).A);
+            }
+        }
     }
 }
