@@ -25,7 +25,7 @@ namespace LorvoTro
         {
             // SupportsTransparentBackColor has to be on before the next line; otherwise Windows
             // Forms rejects a transparent BackColor.
-            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint, true);
+            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint | ControlStyles.ResizeRedraw, true);
             BackColor = Color.Transparent;
             Size = new Size(100, 50);
         }
@@ -53,8 +53,10 @@ namespace LorvoTro
                 e.Graphics.FillEllipse(brush, rectBorder);
                 brush.Dispose();
             }
-            else if (_fillStyle == FillStyle.Gradient)
+            else if (_fillStyle == FillStyle.Gradient && rectBorder.Width > 0 && rectBorder.Height > 0)
             {
+                // A border of half the width or height leaves an empty rectangle: nothing to fill,
+                // and the gradient brushes refuse it.
                 if (_fillGradientStyle == FillGradientStyle.Central)
                 {
                     var gp = new GraphicsPath();
@@ -116,6 +118,7 @@ namespace LorvoTro
                 DrawUtil.AdjustStringFormat(sf, RightToLeft, ContentAlignment.MiddleCenter);
                 e.Graphics.DrawString(Text, Font, brush, rectBorder, sf);
                 brush.Dispose();
+                sf.Dispose();
             }
         }
 

@@ -185,11 +185,11 @@ namespace LorvoTro
 
         internal void Remove(object value)
         {
-            // Tag is compared by reference, so only the instance that was added is found. Only the
-            // first match is removed.
+            // Tag is compared with Equals, as the list removes, so a boxed value is found too.
+            // Only the first match is removed.
             foreach (RadioButton control in _table.Controls)
             {
-                if (control.Tag == value)
+                if (Equals(control.Tag, value))
                 {
                     _table.Controls.Remove(control);
                     break;
@@ -242,7 +242,8 @@ namespace LorvoTro
             // Every column gets the same weight, panel width / columns, and every row gets panel
             // height / rows. Equal percentage weights split the space evenly, so 300 wide with 3
             // columns gives each column a third.
-            int y = _table.Width/Columns;
+            // With no columns there are no column styles, and no weight to compute.
+            int y = Columns > 0 ? _table.Width/Columns : 0;
             int x = _table.Height / _table.RowCount;
             // Styles are cleared and rebuilt so their count always matches ColumnCount and
             // RowCount.
@@ -360,7 +361,7 @@ namespace LorvoTro
             {
                 _list.Add(value);
                 _owner.Add(value);
-                return 0;
+                return _list.Count - 1;
             }
 
             public void Clear()

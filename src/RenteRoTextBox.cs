@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace LorvoTro
@@ -55,10 +56,11 @@ namespace LorvoTro
                 bool isNegative = this.Text[0] == NegativePrefix || this.Text[0] == '-';
                 if (Commas)
                 {
-                    // All decoration characters are stripped before the sign is put back. "#,#"
-                    // groups thousands with the current culture's separator, so -1234567 becomes
-                    // "-1,234,567". A value of 0 formats as an empty string.
-                    string replacedtext = Extension.Replace(this.Text, "", new[] { ',', '-', PositiveSuffix, PositivePrefix, NegativeSuffix, NegativePrefix, PadFill });
+                    // All decoration characters are stripped, PadFill only where it leads, before
+                    // the sign is put back. "#,#" groups thousands with commas whatever the
+                    // culture, so -1234567 becomes "-1,234,567". A value of 0 formats as an empty
+                    // string.
+                    string replacedtext = Extension.Replace(this.Text, "", new[] { ',', '-', PositiveSuffix, PositivePrefix, NegativeSuffix, NegativePrefix }).TrimStart(PadFill);
                     if (isNegative)
                     {
                         replacedtext = ("-" + replacedtext);
@@ -67,17 +69,19 @@ namespace LorvoTro
                     // Text that does not parse as a long is left as it is.
                     if (long.TryParse(replacedtext, out number))
                     {
-                        this.Text = string.Format("{0:#,#}", number);
+                        this.Text = string.Format(CultureInfo.InvariantCulture, "{0:#,#}", number);
                     }
                 }
                 
                 if (!isNegative)
                 {
-                    if (PositivePrefix != '\0')
+                    // A box that does not allow parking is not stripped on focus gain, so a sign
+                    // that is already there is not added again.
+                    if (PositivePrefix != '\0' && !this.Text.StartsWith(PositivePrefix.ToString()))
                     {
                         this.Text = PositivePrefix + this.Text;
                     }
-                    if (PositiveSuffix != '\0')
+                    if (PositiveSuffix != '\0' && !this.Text.EndsWith(PositiveSuffix.ToString()))
                     {
                         this.Text = this.Text + PositiveSuffix;
                     }                    
@@ -90,7 +94,7 @@ namespace LorvoTro
                     {
                         this.Text = this.Text.Replace('-', NegativePrefix);
                     }
-                    if (NegativeSuffix != '\0')
+                    if (NegativeSuffix != '\0' && !this.Text.EndsWith(NegativeSuffix.ToString()))
                     {
                         this.Text = this.Text + NegativeSuffix;
                     }
@@ -99,15 +103,15 @@ namespace LorvoTro
                 if (PadFill != '\0')
                 {
                     // Only digits are counted, and each inserted fill adds one, so digits plus
-                    // fills end at MaxLength. The fills go after a leading prefix so the sign
+                    // fills end at the stored limit (MaxLength plus the sign slot). The fills go after a leading prefix so the sign
                     // stays first.
                     int l = Extension.Count(this.Text, x => char.IsDigit(x));
 
-                    if (l < MaxLength)
+                    if (l < base.MaxLength)
                     {
                         int index = this.Text.Length > 0 && (this.Text[0] == PositivePrefix || this.Text[0] == NegativePrefix) ? 1 : 0;
 
-                        while (l < MaxLength)
+                        while (l < base.MaxLength)
                         {
                             l++;
                             this.Text = this.Text.Insert(index, PadFill.ToString());
@@ -118,9 +122,9 @@ namespace LorvoTro
 
             if (Type == TextBoxType.Numeric && this.Text.Length == 0)
             {
-                // Empty numeric text becomes MaxLength copies of ZeroFill. OnGotFocus empties it
+                // Empty numeric text becomes ZeroFill copies up to the stored limit. OnGotFocus empties it
                 // again when the whole text is that fill.
-                this.Text = this.Text.PadLeft(MaxLength, ZeroFill);
+                this.Text = this.Text.PadLeft(base.MaxLength, ZeroFill);
             }
 
             base.OnLostFocus(e);
@@ -133,15 +137,15 @@ namespace LorvoTro
             if (!AllowParking)
             {
                 // A box that does not allow parking clears MustInput for good and passes focus to
-                // the next control.
+                // the next control, if there is one.
                 _mustInput = false;
-                this.Parent.GetNextControl(this, true).Focus();
+                this.Parent.GetNextControl(this, true)?.Focus();
                 return;
             }
 
             if (Type == TextBoxType.Numeric && this.Text.Length > 0)
             {
-                if (this.Text.Length == MaxLength)
+                if (this.Text.Length == base.MaxLength)
                 {
                     if (Extension.All(this.Text, x => x == ZeroFill))
                     {
@@ -152,8 +156,8 @@ namespace LorvoTro
                 
                 bool isNegative = this.Text[0] == NegativePrefix || this.Text[0] == '-';
                 // Formatting is stripped so the user edits bare digits with an optional leading
-                // '-'.
-                string text = Extension.Replace(this.Text, "", new[] { ',', '-', PositiveSuffix, PositivePrefix, NegativeSuffix, NegativePrefix, PadFill });
+                // '-'. PadFill is stripped only where it leads, so a '0' fill keeps inner zeros.
+                string text = Extension.Replace(this.Text, "", new[] { ',', '-', PositiveSuffix, PositivePrefix, NegativeSuffix, NegativePrefix }).TrimStart(PadFill);
                 if (isNegative)
                 {
                     text = "-" + text;
@@ -306,15 +310,15 @@ namespace LorvoTro
         {
             get
             {
-                return base.MaxLength;
+                return Negative && base.MaxLength != Int32.MaxValue ? base.MaxLength - 1 : base.MaxLength;
             }
             set
             {
                 if (value != Int32.MaxValue)
                 {
                     // While Negative is on, the stored limit holds one extra character for the
-                    // sign: setting 5 stores and returns 6. Int32.MaxValue means no limit and is
-                    // left unchanged.
+                    // sign: setting 5 stores 6 and still returns 5. Int32.MaxValue means no limit
+                    // and is left unchanged.
                     value = Negative ? value + 1 : value;
                 }
                 base.MaxLength = value;
@@ -327,9 +331,9 @@ namespace LorvoTro
 
             // Shift and Tab are ignored so that Shift+Tab back into a full box does not jump
             // forward again.
-            if (e.KeyCode != Keys.ShiftKey && e.KeyCode != Keys.Tab && Text.Length == MaxLength && AutoSkip)
+            if (e.KeyCode != Keys.ShiftKey && e.KeyCode != Keys.Tab && Text.Length == base.MaxLength && AutoSkip)
             {
-                this.Parent.GetNextControl(this, true).Focus();
+                this.Parent.GetNextControl(this, true)?.Focus();
             }
         }
 
@@ -337,8 +341,7 @@ namespace LorvoTro
         {
             if (Type == TextBoxType.Numeric)
             {
-                // The cast keeps only the low 8 bits of the character.
-                if (!IskeyNumberValid((byte)e.KeyChar))
+                if (!IskeyNumberValid(e.KeyChar))
                 {
                     e.Handled = true;
                 }
@@ -346,7 +349,7 @@ namespace LorvoTro
             base.OnKeyPress(e);
         }
 
-        private bool IskeyNumberValid(byte keyChar)
+        private bool IskeyNumberValid(char keyChar)
         {
             if (keyChar == 8 || keyChar == 3 || keyChar == 1 || keyChar == 24) //backspace, ctrl a c x
             {
@@ -390,9 +393,10 @@ namespace LorvoTro
 
             if (Negative && Text.Length > 0)
             {
-                // Without a leading sign, one slot stays reserved for it. With MaxLength 6,
-                // "12345" and "-12345" both reject another digit.
-                int a = Text[0] == NegativePrefix ? MaxLength : MaxLength - 1;
+                // Without a leading sign, one slot stays reserved for it. With MaxLength 5 (6
+                // stored), "12345" and "-12345" both reject another digit. Edited text carries
+                // '-' whatever NegativePrefix is.
+                int a = Text[0] == NegativePrefix || Text[0] == '-' ? base.MaxLength : base.MaxLength - 1;
                 if (Text.Length == a)
                 {
                     return false;

@@ -39,6 +39,8 @@ namespace LorvoTro.Tests
                 Assert.InRange(bitmap.GetPixel(60, 52).R, 70, 120);
                 Assert.Equal(0, bitmap.GetPixel(2, 57).A);
             }
+            // A border of half the height leaves no inside to fill.
+            Paint(new RenteRoOvalShape { Size = new Size(120, 60), BorderWidth = 30 }).Dispose();
         }
     }
 }

@@ -25,6 +25,8 @@ namespace LorvoTro.Tests
             list.Items.Remove(b);
             list.Items.RemoveAt(0);
             list.Items[1] = "y";
+            list.Items.Add(7);
+            list.Items.Remove(7);
             Assert.Equal(new[] { "x", "y" }, Buttons(list).Select(r => r.Text));
             Assert.Equal(new object[] { "x", "y" }, list.Items.Cast<object>());
             list.Items.Clear();
@@ -43,6 +45,8 @@ namespace LorvoTro.Tests
             table.PerformLayout();
             Assert.Equal(new TableLayoutPanelCellPosition(0, 2), table.GetPositionFromControl(Buttons(list)[6]));
             Assert.Equal(new TableLayoutPanelCellPosition(2, 0), table.GetPositionFromControl(Buttons(list)[2]));
+            list.Columns = 0;
+            Assert.Equal(1, table.RowCount);
         }
 
         [Fact]

@@ -74,14 +74,18 @@ namespace LorvoTro.Tests
         public void TheNumericKeyFilter()
         {
             Box box = Numeric(5), unsigned = Numeric(5);
+            box.NegativePrefix = '(';
             unsigned.Negative = false;
             using (Show(box, unsigned))
             {
-                box.Press("-1a-2");
+                box.Press("-1a\u0432-2");
                 Assert.Equal("-12", box.Text);
                 box.Text = "";
                 box.Press("12-34567");
                 Assert.Equal("12345", box.Text);
+                box.Text = "";
+                box.Press("-1234567");
+                Assert.Equal("-12345", box.Text);
                 Enter(unsigned);
                 unsigned.Press("-12x");
                 Assert.Equal("12", unsigned.Text);
@@ -91,14 +95,16 @@ namespace LorvoTro.Tests
         [Fact]
         public void LeavingANumericBoxFormatsItAndEnteringStripsIt()
         {
-            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             var negative = new Box { Type = RenteRoTextBox.TextBoxType.Numeric, Commas = true, NegativePrefix = '(', NegativeSuffix = ')' };
-            Box positive = Numeric(5), zero = Numeric(3);
+            Box positive = Numeric(5), zero = Numeric(3), padded = Numeric(5);
             positive.PositivePrefix = '+';
             positive.PositiveSuffix = '.';
             positive.PadFill = '*';
             zero.ZeroFill = '0';
-            using (Show(negative, positive, zero))
+            padded.Commas = true;
+            padded.PadFill = '0';
+            using (Show(negative, positive, zero, padded))
             {
                 negative.Press("-1234567");
                 positive.Text = "123";
@@ -112,6 +118,12 @@ namespace LorvoTro.Tests
                 Assert.Equal(negative.Text.Length, negative.SelectionLength);
                 Enter(zero);
                 Assert.Equal("", zero.Text);
+                Enter(padded);
+                padded.Press("1000");
+                Enter(zero);
+                Assert.Equal("001,000", padded.Text);
+                Enter(padded);
+                Assert.Equal("1000", padded.Text);
             }
         }
 
@@ -119,25 +131,48 @@ namespace LorvoTro.Tests
         public void AllowParkingFalseAndAutoSkipPassTheFocusOn()
         {
             var skip = new Box { AutoSkip = true, MaxLength = 2 };
-            var parked = new Box { AllowParking = false, MustInput = true };
+            var parked = new Box { AllowParking = false, MustInput = true, Type = RenteRoTextBox.TextBoxType.Numeric, PositivePrefix = '+', Text = "1" };
             var last = new Box();
             using (Show(skip, parked, last))
             {
                 skip.Press("123");
                 Assert.True(last.Focused);
                 Assert.False(parked.MustInput);
+                Enter(parked);
+                Assert.Equal("+1", parked.Text);
             }
+            // As the last control there is no next one, and the focus stays.
+            Exception error = null;
+            ThreadExceptionEventHandler record = (sender, e) => error = e.Exception;
+            Application.ThreadException += record;
+            var lastParked = new Box { AllowParking = false };
+            var lastSkip = new Box { AutoSkip = true, MaxLength = 2 };
+            using (Show(lastParked))
+            {
+                Assert.True(lastParked.Focused);
+            }
+            using (Show(lastSkip))
+            {
+                lastSkip.Press("123");
+                Assert.True(lastSkip.Focused);
+            }
+            Application.ThreadException -= record;
+            Assert.Null(error);
         }
 
         [Fact]
         public void NegativeKeepsExactlyOneSignSlot()
         {
-            var box = new RenteRoTextBox { MaxLength = 5 };
-            Assert.Equal(6, box.MaxLength);
+            Box box = Numeric(5);
             box.Negative = false;
-            Assert.Equal(5, box.MaxLength);
             box.Negative = true;
-            Assert.Equal(6, box.MaxLength);
+            box.MaxLength = box.MaxLength;
+            Assert.Equal(5, box.MaxLength);
+            using (Show(box))
+            {
+                box.Press("-1234567");
+                Assert.Equal("-12345", box.Text);
+            }
         }
     }
 }
