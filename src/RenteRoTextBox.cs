@@ -103,8 +103,8 @@ namespace LorvoTro
                 if (PadFill != '\0')
                 {
                     // Only digits are counted, and each inserted fill adds one, so digits plus
-                    // fills end at the stored limit (MaxLength plus the sign slot). The fills go after a leading prefix so the sign
-                    // stays first.
+                    // fills end at the stored limit (MaxLength plus the sign slot). The fills go
+                    // after a leading prefix so the sign stays first.
                     int l = Extension.Count(this.Text, x => char.IsDigit(x));
 
                     if (l < base.MaxLength)
@@ -122,8 +122,8 @@ namespace LorvoTro
 
             if (Type == TextBoxType.Numeric && this.Text.Length == 0)
             {
-                // Empty numeric text becomes ZeroFill copies up to the stored limit. OnGotFocus empties it
-                // again when the whole text is that fill.
+                // Empty numeric text becomes ZeroFill copies up to the stored limit. OnGotFocus
+                // empties it again when the whole text is that fill.
                 this.Text = this.Text.PadLeft(base.MaxLength, ZeroFill);
             }
 
