@@ -105,15 +105,15 @@ namespace LorvoTro
                     // Only digits are counted, and each inserted fill adds one, so digits plus
                     // fills end at the stored limit (MaxLength plus the sign slot). The fills go
                     // after a leading prefix so the sign stays first.
-                    int l = Extension.Count(this.Text, x => char.IsDigit(x));
+                    int digits = Extension.Count(this.Text, x => char.IsDigit(x));
 
-                    if (l < base.MaxLength)
+                    if (digits < base.MaxLength)
                     {
                         int index = this.Text.Length > 0 && (this.Text[0] == PositivePrefix || this.Text[0] == NegativePrefix) ? 1 : 0;
 
-                        while (l < base.MaxLength)
+                        while (digits < base.MaxLength)
                         {
-                            l++;
+                            digits++;
                             this.Text = this.Text.Insert(index, PadFill.ToString());
                         }
                     }
@@ -341,7 +341,7 @@ namespace LorvoTro
         {
             if (Type == TextBoxType.Numeric)
             {
-                if (!IskeyNumberValid(e.KeyChar))
+                if (!IsKeyNumberValid(e.KeyChar))
                 {
                     e.Handled = true;
                 }
@@ -349,7 +349,7 @@ namespace LorvoTro
             base.OnKeyPress(e);
         }
 
-        private bool IskeyNumberValid(char keyChar)
+        private bool IsKeyNumberValid(char keyChar)
         {
             if (keyChar == 8 || keyChar == 3 || keyChar == 1 || keyChar == 24) //backspace, ctrl a c x
             {
@@ -360,8 +360,7 @@ namespace LorvoTro
                 string text = Clipboard.GetText();
                 // A paste is accepted only if the clipboard holds nothing but digits, so a '-'
                 // rejects it. An empty clipboard is accepted.
-                bool res = Extension.Any(text, c => !char.IsDigit(c));
-                return !res;
+                return !Extension.Any(text, c => !char.IsDigit(c));
             }
             //Solo Enteros negativos
             if (keyChar == 45) //-
@@ -396,8 +395,8 @@ namespace LorvoTro
                 // Without a leading sign, one slot stays reserved for it. With MaxLength 5 (6
                 // stored), "12345" and "-12345" both reject another digit. Edited text carries
                 // '-' whatever NegativePrefix is.
-                int a = Text[0] == NegativePrefix || Text[0] == '-' ? base.MaxLength : base.MaxLength - 1;
-                if (Text.Length == a)
+                int limit = Text[0] == NegativePrefix || Text[0] == '-' ? base.MaxLength : base.MaxLength - 1;
+                if (Text.Length == limit)
                 {
                     return false;
                 }
