@@ -74,19 +74,19 @@ namespace LorvoTro
             set
             {
                 _table.ColumnCount = value;
-                int y = 1;
+                int rows = 1;
                 if (Items.Count > 0 && _table.ColumnCount > 0)
                 {
                     // Rows are items divided by columns, rounded up: 7 items in 3 columns gives 2,
                     // plus 1 for the remainder, so 3. With no items or no columns, there is one
                     // row.
-                    y = Items.Count / _table.ColumnCount;
-                    if (Items.Count > _table.ColumnCount * y)
+                    rows = Items.Count / _table.ColumnCount;
+                    if (Items.Count > _table.ColumnCount * rows)
                     {
-                        y += 1;
+                        rows += 1;
                     }
                 }
-                _table.RowCount = y;
+                _table.RowCount = rows;
                 SetStyle(true);
             }
         }
@@ -243,19 +243,19 @@ namespace LorvoTro
             // height / rows. Equal percentage weights split the space evenly, so 300 wide with 3
             // columns gives each column a third.
             // With no columns there are no column styles, and no weight to compute.
-            int y = Columns > 0 ? _table.Width/Columns : 0;
-            int x = _table.Height / _table.RowCount;
+            int columnWidth = Columns > 0 ? _table.Width/Columns : 0;
+            int rowHeight = _table.Height / _table.RowCount;
             // Styles are cleared and rebuilt so their count always matches ColumnCount and
             // RowCount.
             _table.ColumnStyles.Clear();
             _table.RowStyles.Clear();
             for (int i = 0; i < _table.ColumnCount; i++)
             {
-                _table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, y));
+                _table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, columnWidth));
             }
             for (int i = 0; i < _table.RowCount; i++)
             {
-                _table.RowStyles.Add(new RowStyle(SizeType.Percent, x));
+                _table.RowStyles.Add(new RowStyle(SizeType.Percent, rowHeight));
             }
             if (refresh)
             {
