@@ -13,10 +13,10 @@ namespace LorvoTro
         /// matched by a later one. A null value throws, and with no old values the input comes back
         /// unchanged.
         /// </summary>
-        internal static string Replace(string value, char newString, params char[] oldStrings)
+        internal static string Replace(string value, char newChar, params char[] oldChars)
         {
-            foreach (char oldString in oldStrings)
-                value = value.Replace(oldString, newString);
+            foreach (char oldChar in oldChars)
+                value = value.Replace(oldChar, newChar);
             return value;
         }
 
@@ -31,10 +31,10 @@ namespace LorvoTro
             return value;
         }
 
-        internal static string Replace(string value, string newString, params char[] oldStrings)
+        internal static string Replace(string value, string newString, params char[] oldChars)
         {
-            foreach (char oldString in oldStrings)
-                value = value.Replace(oldString.ToString(), newString);
+            foreach (char oldChar in oldChars)
+                value = value.Replace(oldChar.ToString(), newString);
             return value;
         }
 
